@@ -1,0 +1,7 @@
+public enum PowerUpEffects
+{
+	Magnet,
+	ShootFire,
+	ShootIce,
+	SuperPower
+}

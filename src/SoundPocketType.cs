@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a pocket's clips add to or take away from the default set.
+/// </summary>
+public enum SoundPocketType
+{
+	Additive,
+	Subtractive
+}

@@ -1,0 +1,14 @@
+namespace antilunchbox
+{
+	/// <summary>
+	/// None leaves the source untouched when an event fires.
+	/// </summary>
+	public enum AudioSourceAction
+	{
+		None,
+		Play,
+		PlayLoop,
+		PlayCapped,
+		Stop
+	}
+}
