@@ -7,7 +7,7 @@ public class CoinsStore : Store
 	public void BuyItem( CoinStoreItem item )
 	{
 		base.BuyItem();
-		string lang =  GameTextsManager.instance.GetText("MyLangIs" , "game-build" );
+		string lang =  GameTextsManager.instance.GetText("MyLangIs" , "game-build" , false );
 		string itemIAPName = item.storeId + lang;
 		SmartIAP.Instance().Purchase( itemIAPName.ToLower( ) );
 		GA.API.Design.NewEvent("Store-Purchase:InApp:" + item.storeId);	

@@ -67,7 +67,7 @@ public class HatsStore : Store
 
 	public void BuyItem( HatStoreItem item )
 	{
-		string lang =  GameTextsManager.instance.GetText("MyLangIs" , "game-build" );
+		string lang =  GameTextsManager.instance.GetText("MyLangIs" , "game-build" , false );
 		string itemIAPName = "RCR_" + item.storeId.Replace('h','H').Replace('-','_') + lang;
 		SmartIAP.Instance().Purchase( itemIAPName.ToLower( ) );
 		GA.API.Design.NewEvent("Store-Purchase:InApp:"+item.storeId);

@@ -1,0 +1,4 @@
+// Its FacebookLeaderBoard child fills the board when the window shows.
+public class LeaderBoardWindow : Window
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Marks a place in a module.
+public class PlayerRespawnPoint : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class StoreItem : MonoBehaviour, IStoreItem
+{
+	public virtual void FlipLang()
+	{
+	}
+}
