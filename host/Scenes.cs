@@ -217,6 +217,8 @@ public static class Scenes
 		menu.leaderBoard = Add<LeaderBoardWindow>("leaderBoard", root);
 		FacebookLeaderBoard facebook = New("FacebookLeaderBoard", menu.leaderBoard.transform).AddComponent<FacebookLeaderBoard>();
 		facebook.leaderboard = Add<LeaderBoardN3>("LeaderBoardN3", menu.leaderBoard.transform);
+		facebook.leaderboard.rowTemplate.gameObject.SetActive(false);
+		facebook.message = Text("message", facebook.transform, "leaderboard-screen", "LoginMessage");
 		Fill(facebook, 0);
 		menu.backButtons = new[] { "StoreBack", "LeaderBoardBack", "HelpBack" }.Select(n => Add<tk2dUIItem>(n, root)).ToArray();
 		Fill(menu, 0);
@@ -232,7 +234,10 @@ public static class Scenes
 		tk2dTextMesh help = Text("HelpText", menu.helpWindow.transform, "main-menu", "Help");
 		help.formatting = true;
 		help.wordWrapWidth = 30;
-		foreach (Window w in new Window[] { (Window)menu.settingsWindow, (Window)menu.helpWindow, menu.leaderBoard }) w.gameObject.SetActive(false);
+		SettingsWindow settings = (SettingsWindow)menu.settingsWindow;
+		settings.swipSensitivity.transform.localPosition = new Vector3(3, 0, 0);
+		Text("SensitivityLabel", settings.transform, "main-menu", "Sensitivity").gameObject.AddComponent<ArabicFlip>().flipWith = settings.swipSensitivity.gameObject;
+		foreach (Window w in new Window[] { settings, (Window)menu.helpWindow, menu.leaderBoard }) w.gameObject.SetActive(false);
 	}
 
 	static ManagerStore Store(Transform menu)
@@ -263,15 +268,25 @@ public static class Scenes
 			foreach (string part in new[] { "BuyButton", "SelectButton", "SelectedButton" }) New(part, item.transform, 3, 0).AddComponent<tk2dUIItem>();
 			New("background", item.transform).AddComponent<tk2dSprite>();
 		}
+		hats.coinsWindow.gameObject.SetActive(false);
+		LanguageSwap swap = hats.gameObject.AddComponent<LanguageSwap>();
+		swap.EnglishObject = hats.restorePurchasesBtn.gameObject;
+		swap.ArabicObject = hats.arabicRestoreBtn.gameObject;
 		hats.gameObject.SetActive(false);
 		coins.gameObject.SetActive(false);
-		StoreTab coinsTab = Add<StoreTab>("CoinsTab", store.transform);
-		coinsTab.storeObject = coins.gameObject;
-		StoreTab hatsTab = Add<StoreTab>("HatsTab", store.transform);
-		hatsTab.storeObject = hats.gameObject;
-		store.selectedTab = coinsTab;
+		store.selectedTab = Tab("CoinsTab", store.transform, coins.gameObject, "Coins");
+		Tab("HatsTab", store.transform, hats.gameObject, "Hats");
 		Fill(store, 0);
 		return store;
+	}
+
+	static StoreTab Tab(string name, Transform store, GameObject view, string alias)
+	{
+		StoreTab tab = New(name, store).AddComponent<StoreTab>();
+		tab.button = tab.gameObject.AddComponent<tk2dUIItem>();
+		tab.storeObject = view;
+		Text(name + "Text", tab.transform, "shop-screen", alias);
+		return tab;
 	}
 
 	static void Hud()

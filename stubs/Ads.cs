@@ -78,6 +78,7 @@ public class SmartAd : AdSingleton<SmartAd>
 {
 	public void LoadInterstitialAd() { SmartAdAgent.Fail(true); }
 	public void ShowInterstitialAd() { SmartAdAgent.Fail(true); }
-	public void ShowBannerAd() { SmartAdAgent.Fail(false); }
-	public void HideBannerAd() { }
+	public bool bannerShown;
+	public void ShowBannerAd() { bannerShown = true; SmartAdAgent.Fail(false); }
+	public void HideBannerAd() { bannerShown = false; }
 }
