@@ -77,6 +77,7 @@ public class FacebookLeaderBoard : MonoBehaviour
 
 	void loginButton_OnClick()
 	{
+		StartCoroutine( ConnectionTimeout() );
 		FacebookSDKSingleton.Instance.Login();
 		
 		loadingSign.gameObject.SetActive( true );

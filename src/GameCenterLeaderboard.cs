@@ -28,6 +28,7 @@ public class GameCenterLeaderboard : MonoBehaviour
 	
 	public void PostScore( int score )
 	{
+		Social.ReportScore( score, "TopScore", ReportScoreCallBack );
 	}
 	
 	public void ShowLeaderBoard()

@@ -36,9 +36,7 @@ public class GameTextsManager : MonoBehaviour
 			gameTextsData = Resources.Load<GameTextsData>("GameTexts") as GameTextsData;
 
 
-		// Detection runs only when the flag is already true, so an unset flag skips the system
-		// language check.
-		if(languageDetected)
+		if(!languageDetected)
 		{
 			languageDetected = true;
 			if(Application.systemLanguage == SystemLanguage.Arabic)

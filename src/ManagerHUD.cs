@@ -317,9 +317,8 @@ public class ManagerHUD : MonoBehaviour
 	public void RemoveProgressBar(tk2dUIProgressBar progressBar)
 	{
 		
-		// The bar's slot is read back from its local x position minus 2. The last child is
-		// destroyed straight away because no bars below it need to move.
-		int index = (int)progressBar.transform.localPosition.x -2;
+		// The last child is destroyed straight away because no bars below it need to move.
+		int index = progressBar.transform.GetSiblingIndex();
 		
 		if(index == progressBarsParent.childCount - 1)
 		{
@@ -362,7 +361,7 @@ public class ManagerHUD : MonoBehaviour
 		
 	private void DestroyBarObject(GameObject Bar)
 	{
-		int index = (int)Bar.transform.localPosition.x -2;
+		int index = Bar.transform.GetSiblingIndex();
 		
 		CheckBarsPositions(index);
 		
