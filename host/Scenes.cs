@@ -287,8 +287,9 @@ public static class Scenes
 		hud.jumpHighTip = Hidden(root, "HighJumpTip", "HighJumpTipAr");
 		hud.doubleJumpTip = Hidden(root, "DoubleJumpTip", "DoubleJumpTipAr");
 		hud.dashDownTip = Hidden(root, "DashDownTip", "DashDownTipAr");
+		// The bar template is a prefab, kept out of the scene: its copies are active.
+		hud.progressBarTemplate = New("ProgressBar", Hidden(root, "BarPrefab")[0].transform).AddComponent<tk2dUIProgressBar>();
 		Fill(hud, 0);
-		hud.progressBarTemplate.gameObject.SetActive(false);
 		foreach (Window w in new[] { hud.pauseWindow, hud.reviveWindow, hud.gameOverWindow, hud.buyMoreDatesWindow }) w.gameObject.SetActive(false);
 	}
 	#endregion

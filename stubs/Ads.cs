@@ -1,6 +1,7 @@
 // Stand-in for the ad SDKs (iAd, Chartboost, AdMob and the SmartAd mediator): no ad network here, so asking for an
 // ad answers through the agent's failed-to-receive event. Not the SDKs' code.
 using System;
+using System.Reflection;
 using UnityEngine;
 
 public class AdAgent : MonoBehaviour
@@ -15,6 +16,12 @@ public class AdAgent : MonoBehaviour
 		}
 		instanceFound = true;
 		DontDestroyOnLoad(go);
+	}
+
+	// Stand-in only: a test raises one of an agent's events by name, as the ad network would.
+	public static void Raise<T>(string name, params object[] args) where T : AdAgent
+	{
+		((Delegate)typeof(T).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))?.DynamicInvoke(args);
 	}
 }
 

@@ -13,8 +13,10 @@ namespace Facebook
 
 public class FB
 {
+	public static string appId;
+
 	public static void Init(object onInitComplete, string appId, bool cookie, bool logging, bool status, bool xfbml,
-		bool frictionlessRequests, object onHideUnity, string authResponse) { }
+		bool frictionlessRequests, object onHideUnity, string authResponse) { FB.appId = appId; }
 }
 
 public class FBSettings
@@ -39,10 +41,24 @@ public class FacebookSDKSingleton
 	public event FacebookLogoutDelegate LogoutDelegate;
 	FacebookScore posted;
 
+	// Stand-in only: a test may take the network away, and Login then never answers.
+	public bool offline;
+
+	// A network sign-in: the answer comes on the next frame.
 	public void Login()
 	{
-		isLoggedIn = true;
-		LoginDelegate?.Invoke(new Facebook.FBResult { Text = "logged in" });
+		if (!offline)
+			new GameObject("FacebookLogin").AddComponent<LoginAnswer>();
+	}
+
+	class LoginAnswer : MonoBehaviour
+	{
+		void Update()
+		{
+			Instance.isLoggedIn = true;
+			Instance.LoginDelegate?.Invoke(new Facebook.FBResult { Text = "logged in" });
+			Destroy(gameObject);
+		}
 	}
 
 	public void Logout()

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -9,9 +10,18 @@ public abstract class Play
 {
 	protected Play()
 	{
+		PlayerPrefs.DeleteAll();
+		Restart();
+	}
+
+	// A new start of the program, keeping the saved preferences; static state of one run is cleared.
+	protected static void Restart()
+	{
 		Engine.output = null;
 		Engine.Reset();
-		PlayerPrefs.DeleteAll();
+		foreach (System.Type t in new[] { typeof(AppleIAdListener), typeof(ChartboostAdListener), typeof(SmartAdListener) })
+			t.GetField("_instanceFound", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+		FacebookSDKSingleton.Instance.isLoggedIn = false;
 		Scenes.Register();
 		Engine.Load(2);
 		Wait(1);
