@@ -156,6 +156,7 @@ public class MenuTests : Play, IDisposable
 	public void FacebookLogOutHidesItsButton()
 	{
 		FacebookSDKSingleton.Instance.Login();
+		Wait(0);
 		Do("tap settingButton");
 		Do("tap facebookLogOutButton");
 		Assert.False(DataCenter.instance.IsLoggedIn);
@@ -180,6 +181,7 @@ public class MenuTests : Play, IDisposable
 	public void LeaderboardLogsInAndListsScores()
 	{
 		FacebookSDKSingleton.Instance.Login();
+		Wait(0);
 		FacebookSDKSingleton.Instance.PostScore(250);
 		FacebookSDKSingleton.Instance.Logout();
 		Do("tap leaderBoearButton");
