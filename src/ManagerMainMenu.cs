@@ -320,7 +320,7 @@ public class ManagerMainMenu : MonoBehaviour {
 		// throws on the cast.
 		EndGameState state = (EndGameState)(int)note.userInfo;
 		
-		if (state == EndGameState.Exit) {
+		if (state == EndGameState.Menu) {
 			DataCenter.instance.canShowBannerAds = true;
 			mainMenuCamera.gameObject.SetActive(true);
 			this.AdsManager.ShowAdsBanner(false);
