@@ -28,6 +28,8 @@ public class Enemy : MonoBehaviour
 
 	void Update()
 	{
+		// Enemies stand still while the run is paused, reviving or over.
+		GetComponent<RaycastCharacterController>().controllerActive = ManagerState.instance.CurrentState == GameState.Playing;
 		if (touched && !IsDead)
 			touched.Hit();
 		touched = null;

@@ -4,9 +4,10 @@ public class Player : RaycastCharacterInput
 {
 	const int maxHealth = 3;
 	public int health = maxHealth;
-	public float fallLimit = -20;
+	// Below fallLine the player has fallen (the camera drops); below fallLimit it is dead.
+	public float fallLine = -2, fallLimit = -20;
 	Vector3 start;
-	bool jump;
+	bool jump, fell;
 
 	void Awake()
 	{
@@ -41,6 +42,7 @@ public class Player : RaycastCharacterInput
 	void OnRevive(Notification note)
 	{
 		GetComponent<RaycastCharacterController>().velocity = Vector2.zero;
+		fell = false;
 		SetHealth(maxHealth);
 	}
 
@@ -50,10 +52,14 @@ public class Player : RaycastCharacterInput
 		x = playing ? 1 : 0;
 		y = playing && jump ? 1 : 0;
 		jump = false;
+		if (playing && !fell && transform.position.y < fallLine)
+		{
+			fell = true;
+			Post(NotificationType.OnPlayerFall);
+		}
 		if (playing && health > 0 && transform.position.y < fallLimit)
 		{
 			SetHealth(0);
-			Post(NotificationType.OnPlayerFall);
 			Post(NotificationType.OnPlayerDead);
 		}
 	}
