@@ -59,11 +59,13 @@ public static class Program
 		return g;
 	}
 
-	// The active windows and the texts on screen.
+	// The state, the player and camera, the active windows and the texts on screen.
 	static string Look()
 	{
 		string windows = string.Join(", ", UnityEngine.Object.FindObjectsOfType<Window>().Select(w => w.name));
 		string texts = string.Join("\n", UnityEngine.Object.FindObjectsOfType<tk2dTextMesh>().Where(t => !string.IsNullOrEmpty(t.committedText)).Select(t => "  " + t.name + ": " + t.committedText.Replace("\n", " / ")));
-		return "state: " + ManagerState.instance.CurrentState + "\nwindows: " + windows + "\ntexts:\n" + texts + "\n";
+		Player p = ManagerGame.instance.mainPlayer;
+		string run = "player: " + p.transform.position + ", hearts " + p.health + ", camera: " + ManagerGame.instance.gameCamera.transform.position;
+		return "state: " + ManagerState.instance.CurrentState + "\n" + run + "\nwindows: " + windows + "\ntexts:\n" + texts + "\n";
 	}
 }

@@ -105,6 +105,8 @@ public static class Scenes
 		// The path: the start module, its ground, and one pool of modules per skin.
 		GamePath path = New("GamePath").AddComponent<GamePath>();
 		path.startingRanks = new[] { ModuleRanks.Easy, ModuleRanks.Easy, ModuleRanks.Medium };
+		// Each module starts 3 units past the last one's end: a gap to jump or fall into.
+		path.moduleMinOffset = path.moduleMaxOffset = 3;
 		Module("StartModule", path.transform, ModuleRanks.Easy, false);
 		Ground(path.transform, 32);
 		foreach (LevelSkin skin in Enum.GetValues(typeof(LevelSkin)))
@@ -281,6 +283,7 @@ public static class Scenes
 		hud.reviveWindow = Add<ReviveWindow>("reviveWindow", root);
 		GameOverWindow over = Add<GameOverWindow>("gameOverWindow", root);
 		hud.gameOverWindow = over;
+		New("HighScoreText", over.highScoreBanner.transform).AddComponent<tk2dTextMesh>().text = "New high score!";
 		hud.buyMoreDatesWindow = Add<BuyMoreCoinsWindow>("buyMoreDatesWindow", root);
 		hud.lives = Enumerable.Range(0, 3).Select(i => New("Heart" + i, root).AddComponent<tk2dSprite>()).ToArray();
 		hud.jumpTip = Hidden(root, "JumpTip", "JumpTipAr");

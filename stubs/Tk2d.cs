@@ -59,6 +59,12 @@ public class tk2dTextMesh : MonoBehaviour
 	{
 		committedText = FormatText(text);
 	}
+
+	// As in tk2d, a text changed without a Commit is drawn at the frame's end.
+	void LateUpdate()
+	{
+		Commit();
+	}
 }
 
 public class tk2dSprite : MonoBehaviour
