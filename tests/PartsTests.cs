@@ -8,9 +8,10 @@ public class PartsTests : Play
 	[Fact]
 	public void QueuedPowerUpsGoOnTheNextModules()
 	{
+		GamePath path = ManagerGame.instance.gamePath;
+		path.moduleMinOffset = path.moduleMaxOffset = 0;
 		Do("tap startGameButton");
 		Wait(0.5f);
-		GamePath path = ManagerGame.instance.gamePath;
 		path.AddPowerUp(PowerupTypes.Magnet);
 		path.AddPowerUp(PowerupTypes.JetPack);
 		Wait(5);
