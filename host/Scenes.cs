@@ -308,7 +308,7 @@ public static class Scenes
 		// The bar template is a prefab, kept out of the scene: its copies are active.
 		hud.progressBarTemplate = New("ProgressBar", Hidden(root, "BarPrefab")[0].transform).AddComponent<tk2dUIProgressBar>();
 		Fill(hud, 0);
-		foreach (Window w in new[] { hud.pauseWindow, hud.reviveWindow, hud.gameOverWindow, hud.buyMoreDatesWindow }) w.gameObject.SetActive(false);
+		foreach (Window w in new[] { hud.pauseWindow, hud.reviveWindow, hud.gameOverWindow, hud.buyMoreDatesWindow, over.upgradeWindow }) w.gameObject.SetActive(false);
 	}
 	#endregion
 }
