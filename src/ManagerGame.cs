@@ -5,7 +5,7 @@ public class ManagerGame : MonoBehaviour
 	public static ManagerGame instance;
 
 	public Player mainPlayer;
-	public Behaviour gameCamera;
+	public FollowCam2D gameCamera;
 	public ParallaxBackgrounds parallaxBagrounds;
 	public GamePath gamePath;
 
@@ -41,7 +41,7 @@ public class ManagerGame : MonoBehaviour
 		gamePath.ResetModule();
 		gamePath.InitPath();
 		// Clears the camera's fallen view left from the last run.
-		gameCamera.SendMessage("SetTarget", mainPlayer.transform);
+		gameCamera.SetTarget(mainPlayer.transform);
 		// The player goes back to its start and full health on this notice.
 		NotificationCenter.Post(NotificationType.OnNewGame);
 		startX = mainPlayer.transform.position.x;
