@@ -16,9 +16,9 @@ public class StoreTab : MonoBehaviour
 		button.OnClick -= Click;
 	}
 
+	// TabSelected hides the old view and shows this tab's.
 	void Click()
 	{
-		Select();
 		ManagerStore.instance.TabSelected(this);
 	}
 
