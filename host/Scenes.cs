@@ -298,7 +298,7 @@ public static class Scenes
 		hud.reviveWindow = Add<ReviveWindow>("reviveWindow", root);
 		GameOverWindow over = Add<GameOverWindow>("gameOverWindow", root);
 		hud.gameOverWindow = over;
-		New("HighScoreText", over.highScoreBanner.transform).AddComponent<tk2dTextMesh>().text = "New high score!";
+		Text("HighScoreText", over.highScoreBanner.transform, "game-over-screen", "NewHighScore");
 		hud.buyMoreDatesWindow = Add<BuyMoreCoinsWindow>("buyMoreDatesWindow", root);
 		hud.lives = Enumerable.Range(0, 3).Select(i => New("Heart" + i, root).AddComponent<tk2dSprite>()).ToArray();
 		hud.jumpTip = Hidden(root, "JumpTip", "JumpTipAr");

@@ -369,8 +369,8 @@ public class ManagerHUD : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Every bar after the removed slot moves one local unit up, to the point given by
-	/// TransformPoint(0, 1, 0), closing the gap.
+	/// Every bar after the removed slot moves up by the 1.5 local units that bars are stacked
+	/// apart, to the point given by TransformPoint(0, 1.5, 0), closing the gap.
 	/// </summary>
 	private void CheckBarsPositions(int index)
 	{
@@ -379,7 +379,7 @@ public class ManagerHUD : MonoBehaviour
 		
 			Transform child = progressBarsParent.GetChild(i);
 			
-			Vector3 barPosition = child.TransformPoint(new Vector3(0, 1f, 0));
+			Vector3 barPosition = child.TransformPoint(new Vector3(0, 1.5f, 0));
 			
 			
 			iTween.MoveTo(child.gameObject, barPosition, iTween.EaseType.spring,0.5f);

@@ -35,7 +35,7 @@ public class HudTests : Play
 		Assert.True(bars.All(b => b.gameObject.activeInHierarchy));
 		Hud.RemoveProgressBar(bars[0]);
 		Wait(1);
-		Assert.Equal(new[] { -5f, -6.5f }, Heights(bars.Skip(1)));
+		Assert.Equal(new[] { -4.5f, -6f }, Heights(bars.Skip(1)));
 		// While a new bar slides in, a removal waits for the slide to end.
 		tk2dUIProgressBar last = Hud.CreatProgressBar();
 		Hud.RemoveProgressBar(bars[1]);
@@ -45,7 +45,7 @@ public class HudTests : Play
 		Assert.False(bars[1]);
 		Hud.RemoveProgressBar(last);
 		Wait(0.6f);
-		Assert.Equal(new[] { -5.5f }, Heights(new[] { bars[2] }));
+		Assert.Equal(new[] { -4.5f }, Heights(new[] { bars[2] }));
 		Assert.Equal(1, Hud.progressBarsParent.childCount);
 	}
 

@@ -47,6 +47,7 @@ public class TextsTests : Play
 		Texts.SwitchLanguage();
 		Texts.SetupTexts();
 		Assert.Equal(ArabicFixer.Fix("العب"), Find<tk2dTextMesh>("PlayText").committedText);
+		Assert.Equal(ArabicFixer.Fix("نقاط قياسية جديدة!"), Resources.FindObjectsOfTypeAll<GameOverWindow>()[0].highScoreBanner.transform.GetChild(0).GetComponent<tk2dTextMesh>().committedText);
 		CoinStoreItem item = Resources.FindObjectsOfTypeAll<CoinStoreItem>()[0];
 		Assert.True(item.transform.FindChild("ButtonGraphic").position.x > item.buyButton.transform.position.x);
 		Assert.Equal(4, flip.transform.position.x);
