@@ -153,14 +153,33 @@ public class MenuTests : Play, IDisposable
 	}
 
 	[Fact]
-	public void FacebookLogOutHidesItsButton()
+	public void FacebookLogOutHidesItsButtonAndTheLeaderboardAsksForALoginAgain()
 	{
-		FacebookSDKSingleton.Instance.Login();
-		Wait(0);
+		Do("tap leaderBoearButton");
+		Wait(1);
+		Do("tap loginButton");
+		Wait(0.5f);
+		Do("tap LeaderBoardBack");
+		Wait(1);
+		// A run while logged in posts its top score.
+		Do("tap startGameButton");
+		Wait(6);
+		Do("tap giveUpButton");
+		Do("tap gameOverWindow/HomeButton");
+		Wait(1);
 		Do("tap settingButton");
 		Do("tap facebookLogOutButton");
 		Assert.False(DataCenter.instance.IsLoggedIn);
 		Assert.False(GameObject.Find("facebookLogOutButton"));
+		Do("tap settingsWindow/backButton");
+		Wait(1);
+		Do("tap leaderBoearButton");
+		Wait(1);
+		Assert.True(GameObject.Find("message") && GameObject.Find("loginButton"));
+		Do("tap loginButton");
+		Wait(0.5f);
+		Assert.True(DataCenter.instance.TopScore > 0);
+		Assert.Equal(DataCenter.instance.TopScore.ToString(), UnityEngine.Object.FindObjectOfType<LeaderBoardItem>().playerScoreText.committedText);
 	}
 
 	[Fact]
