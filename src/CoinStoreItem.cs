@@ -62,7 +62,7 @@ public class CoinStoreItem : MonoBehaviour, IStoreItem
 					string[] words = textMesh.FormatText(nextString).TrimEnd( new char[]{' '} ).Split(new char[] {' '});
 					stringBulider.Insert(0,  words[ words.Length - 1 ] );
 					stringBulider.Insert( words[ words.Length-1].Length, ' ' );
-					int removeCounter = words[ words.Length - 1 ].Length;
+					int removeCounter = words[ words.Length - 1 ].Length + 1;
 					if( stringBulider.Length < linesLength )
 					{
 						linesToBeTrimed[ i + 1 ] = string.Join( " ", words, 0, words.Length - 1 );

@@ -87,7 +87,7 @@ public class GameText
 		}
 	}
 	
-	int textId;
+	[SerializeField] int textId;
 
 	public string Alias;
 	public string AliasGroup;

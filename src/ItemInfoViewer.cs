@@ -96,7 +96,7 @@ public class ItemInfoViewer : MonoBehaviour
 					stringBulider.Insert(0,  words[ words.Length - 1 ] );
 					stringBulider.Insert( words[ words.Length-1].Length, ' ' );
 					
-					int removeCounter = words[ words.Length - 1 ].Length;
+					int removeCounter = words[ words.Length - 1 ].Length + 1;
 					
 					if( stringBulider.Length < linesLength )
 					{

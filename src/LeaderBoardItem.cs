@@ -25,6 +25,7 @@ public class LeaderBoardItem : MonoBehaviour
 		yield return www;
         playerPictureTexture.texture = www.texture;
         playerPictureTexture.ForceBuild();
+		www.Dispose();
 		pictureAssigned = true;
 		
 	}

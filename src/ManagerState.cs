@@ -112,7 +112,7 @@ public class ManagerState : MonoBehaviour
 
     void SetState(GameState newState)
     {
-        // previousState is not updated here, so it only keeps the value copied in Start.
+        previousState = currentState;
         currentState = newState;
     }
 

@@ -67,7 +67,7 @@ public class PixelPerfectCam : MonoBehaviour
 		    }
 			
 		    // finally compute target orthographic size based on window height 
-		    float camSize = (Screen.height/2) / intVal / this.pixelsPerUnit;
+		    float camSize = (Screen.height/2f) / intVal / this.pixelsPerUnit;
 		    this._camera.orthographicSize = camSize;
 			
 		    // With scale 2 and 32 units this is 64, so one world unit covers 64 screen pixels.

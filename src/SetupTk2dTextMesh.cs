@@ -19,6 +19,7 @@ public class SetupTk2dTextMesh : MonoBehaviour
 			string text = GameTextsManager.instance.GetText(alias, groupName, true);
 
 			textMesh.text = text;
+			GameTextsManager.instance.FixArabicMultiline(textMesh);
 
 			textMesh.Commit();
 		}
