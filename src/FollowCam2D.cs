@@ -59,7 +59,7 @@ public class FollowCam2D : MonoBehaviour
 		
 		// Offset scales with 1/screen height: at 540 px, 270/540*15 = 7.5, capped to 6; at 1080 px
 		// it is 3.75.
-		screenOffset = 270 * 1.0f /Screen.height * 15f;
+		screenOffset = 270f /Screen.height * 15f;
 		if (screenOffset > 6) {
 			screenOffset = 6;
 		}

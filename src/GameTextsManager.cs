@@ -33,7 +33,7 @@ public class GameTextsManager : MonoBehaviour
 
 		// Falls back to the "GameTexts" asset under Resources when none is assigned.
 		if (gameTextsData == null)
-			gameTextsData = Resources.Load<GameTextsData>("GameTexts") as GameTextsData;
+			gameTextsData = Resources.Load<GameTextsData>("GameTexts");
 
 
 		if(!languageDetected)

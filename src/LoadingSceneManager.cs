@@ -27,7 +27,7 @@ public class LoadingSceneManager : MonoBehaviour
 		
 		// The integer Range excludes the maximum; allTips must not be empty.
 		int randomTipPos = UnityEngine.Random.Range (0, allTips.Length);
-		GameObject tipObject = Instantiate (allTips[randomTipPos]) as GameObject;
+		GameObject tipObject = Instantiate (allTips[randomTipPos]);
 
 		tipObject.transform.parent = tipHolder;
 		tipObject.transform.localPosition = Vector3.zero;

@@ -181,7 +181,7 @@ public class ManagerHUD : MonoBehaviour
 		// final one.
 		ManagerGame.instance.CalculateScore();
 		
-		DataCenter.instance.SetTopScore((int)ManagerGame.instance.Score);
+		DataCenter.instance.SetTopScore(ManagerGame.instance.Score);
 		
 		
 	}
@@ -191,7 +191,7 @@ public class ManagerHUD : MonoBehaviour
 	{
 		// Pausing is allowed while playing and in the FAR state, and is ignored in every other
 		// state.
-		if((ManagerState.instance.CurrentState == GameState.Playing || (int)ManagerState.instance.CurrentState  == (int)GameState.FAR)) 
+		if(ManagerState.instance.CurrentState == GameState.Playing || ManagerState.instance.CurrentState == GameState.FAR)
 		{
 			
 			
@@ -236,12 +236,12 @@ public class ManagerHUD : MonoBehaviour
 		HomeButton.OnClickUIItem += HomeButton_OnClickUIItem;
 		
 		
-		NotificationCenter.defaultCenter.addListener( new OnNotificationDelegate(OnNewGame), NotificationType.OnNewGame );
-		NotificationCenter.defaultCenter.addListener( new OnNotificationDelegate(OnPlayerDead), NotificationType.OnPlayerDead );
-		NotificationCenter.defaultCenter.addListener( new OnNotificationDelegate(OnCollectCoin), NotificationType.OnCollectCoin );
+		NotificationCenter.defaultCenter.addListener( OnNewGame, NotificationType.OnNewGame );
+		NotificationCenter.defaultCenter.addListener( OnPlayerDead, NotificationType.OnPlayerDead );
+		NotificationCenter.defaultCenter.addListener( OnCollectCoin, NotificationType.OnCollectCoin );
 		
-		NotificationCenter.defaultCenter.addListener( new OnNotificationDelegate(OnPlayerReviveSuccess), NotificationType.OnPlayerReviveSuccess );
-		NotificationCenter.defaultCenter.addListener( new OnNotificationDelegate(OnPlayerReviveFail), NotificationType.OnPlayerReviveFail );
+		NotificationCenter.defaultCenter.addListener( OnPlayerReviveSuccess, NotificationType.OnPlayerReviveSuccess );
+		NotificationCenter.defaultCenter.addListener( OnPlayerReviveFail, NotificationType.OnPlayerReviveFail );
 		
     }
 	
@@ -251,11 +251,11 @@ public class ManagerHUD : MonoBehaviour
 		ResumeButton.OnClickUIItem -= BackButton_OnClickUIItem;
 		HomeButton.OnClickUIItem -= HomeButton_OnClickUIItem;
 		
-		NotificationCenter.defaultCenter.removeListener( new OnNotificationDelegate(OnNewGame), NotificationType.OnNewGame );
-		NotificationCenter.defaultCenter.removeListener( new OnNotificationDelegate(OnPlayerDead), NotificationType.OnPlayerDead );
-		NotificationCenter.defaultCenter.removeListener( new OnNotificationDelegate(OnCollectCoin), NotificationType.OnCollectCoin );
-		NotificationCenter.defaultCenter.removeListener( new OnNotificationDelegate(OnPlayerReviveSuccess), NotificationType.OnPlayerReviveSuccess );
-		NotificationCenter.defaultCenter.removeListener( new OnNotificationDelegate(OnPlayerReviveFail), NotificationType.OnPlayerReviveFail );
+		NotificationCenter.defaultCenter.removeListener( OnNewGame, NotificationType.OnNewGame );
+		NotificationCenter.defaultCenter.removeListener( OnPlayerDead, NotificationType.OnPlayerDead );
+		NotificationCenter.defaultCenter.removeListener( OnCollectCoin, NotificationType.OnCollectCoin );
+		NotificationCenter.defaultCenter.removeListener( OnPlayerReviveSuccess, NotificationType.OnPlayerReviveSuccess );
+		NotificationCenter.defaultCenter.removeListener( OnPlayerReviveFail, NotificationType.OnPlayerReviveFail );
 	}
 	
 	void OnPlayerReviveFail(Notification note)
@@ -270,7 +270,7 @@ public class ManagerHUD : MonoBehaviour
 	
 	public tk2dUIProgressBar  CreatProgressBar()
 	{
-		tk2dUIProgressBar progressBarObject = ( GameObject.Instantiate(progressBarTemplate) as tk2dUIProgressBar) ;
+		tk2dUIProgressBar progressBarObject = GameObject.Instantiate(progressBarTemplate);
 		
 		
 		progressBarObject.transform.parent = progressBarsParent;

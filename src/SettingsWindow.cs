@@ -32,7 +32,7 @@ public class SettingsWindow : Window
 		soundButton.OnClick+=soundButton_OnClick;
 		languageButton.OnClick +=languageButton_OnClick;
 		facebookLogOutButton.OnClick+=logoutButton_OnClick;
-		FacebookSDKSingleton.Instance.LogoutDelegate+=new FacebookSDKSingleton.FacebookLogoutDelegate (OnUserLoggedOut);
+		FacebookSDKSingleton.Instance.LogoutDelegate+=OnUserLoggedOut;
 
 		swipScrollBar.OnScroll +=swipScrollBar_OnScroll;
 
