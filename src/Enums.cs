@@ -1,4 +1,4 @@
-// FollowCam2D follows while the state is below 3 (Intro, Playing, FAR), so the order matters.
+// FollowCam2D follows while the state is before Reviving (Intro, Playing, FAR), so the order matters.
 public enum GameState { Intro, Playing, FAR, Reviving, Paused, GameEnding, MenuMain, MenuStore, MenuLeader }
 
 public enum EndGameState { Menu, Replay, Shop, Exit }

@@ -66,9 +66,9 @@ public class FollowCam2D : MonoBehaviour
 	}
 	
 	void Update () {
-		// Follows only while the state's integer value is below 3; this relies on the order of
-		// GameState values.
-		if (target && (int)ManagerState.instance.CurrentState < 3) {
+		// Follows only while the state is before Reviving; this relies on the order of GameState
+		// values.
+		if (target && ManagerState.instance.CurrentState < GameState.Reviving) {
 			if (Input.GetKey(KeyCode.LeftAlt)) {
 				distance = origDist * 5;
 			}

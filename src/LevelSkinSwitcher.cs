@@ -107,7 +107,7 @@ public class LevelSkinSwitcher : MonoBehaviour {
         // Needs scene objects named "@MainCharacter" and "@ModulePool" plus the skin name.
         RaycastCharacterController rcc = GameObject.Find("@MainCharacter").GetComponent<RaycastCharacterController>();
         // Moon uses gravity -30 and walk speed 8; every other skin uses -35 and 10.
-        if (skin.ToString().Equals("Moon"))
+        if (skin == LevelSkin.Moon)
         {
             Physics.gravity = new Vector3(0, -30, 0);
 
