@@ -297,8 +297,7 @@ public class GameTextsManager : MonoBehaviour
 		for (int i = 0; i < texts.Length; i++)
 		{
 			{
-				char[] c = new[] {' '};
-				string[] words = texts[i].Split(c);
+				string[] words = texts[i].Split(' ');
 
 				System.Array.Reverse(words);
 
@@ -309,8 +308,7 @@ public class GameTextsManager : MonoBehaviour
 
 				for (int line = 0; line < splitted.Length; line++)
 				{
-					char[] c = new[] {' '};
-					string[] words = splitted[line].Split(c);
+					string[] words = splitted[line].Split(' ');
 
 					System.Array.Reverse(words);
 					splitted[line] = string.Join(" ", words).Trim();

@@ -276,12 +276,10 @@ public class ManagerHUD : MonoBehaviour
 		progressBarObject.transform.parent = progressBarsParent;
 		progressBarObject.transform.localPosition = Vector3.zero;
 		
-		Vector3 bossBarPosition = Vector3.zero;
-		
 		// The new bar is parented before this, so childCount already includes it: the first bar
 		// goes to y = -3 - 1 * 1.5 = -4.5 local units, the second to -6, and each later bar 1.5
 		// lower.
-		bossBarPosition = progressBarObject.transform.TransformPoint(new Vector3(0, -3f  -  progressBarsParent.childCount * 1.5f, 0));
+		Vector3 bossBarPosition = progressBarObject.transform.TransformPoint(new Vector3(0, -3f  -  progressBarsParent.childCount * 1.5f, 0));
 		
 		
 		// Only the latest creation tween is kept, and RemoveProgressBar reads its state to decide

@@ -146,8 +146,7 @@ public class ManagerMainMenu : MonoBehaviour {
 	}
 	
 	public void OpenStore(){
-		Notification note = new Notification(NotificationType.OnMenuStore);
-		NotificationCenter.defaultCenter.postNotification(note);
+		NotificationCenter.defaultCenter.postNotification(new Notification(NotificationType.OnMenuStore));
 		
 		GA.API.Design.NewEvent("Store-Open");
 		
@@ -161,8 +160,7 @@ public class ManagerMainMenu : MonoBehaviour {
 	}
 	
 	void OpenLeaderBoard() {
-		Notification note = new Notification(NotificationType.OnMenuLeader);
-		NotificationCenter.defaultCenter.postNotification(note);
+		NotificationCenter.defaultCenter.postNotification(new Notification(NotificationType.OnMenuLeader));
 		
 		leaderBoard.Invoke("Show",0.5f);
 		
@@ -256,8 +254,7 @@ public class ManagerMainMenu : MonoBehaviour {
 	}
 	
 	void GoBack() {
-		Notification note = new Notification(NotificationType.OnMenuMain);
-		NotificationCenter.defaultCenter.postNotification(note);
+		NotificationCenter.defaultCenter.postNotification(new Notification(NotificationType.OnMenuMain));
 		
 		// Checked before store.Hide() below, because Hide clears IsStoreOpened.
 		if (store.IsStoreOpened) {
@@ -326,8 +323,7 @@ public class ManagerMainMenu : MonoBehaviour {
 			this.AdsManager.ShowAdsBanner(false);
 			ShowSplash();
 		
-			Notification note2 = new Notification(NotificationType.OnMenuMain);
-			NotificationCenter.defaultCenter.postNotification(note2);
+			NotificationCenter.defaultCenter.postNotification(new Notification(NotificationType.OnMenuMain));
 			
 			SoundManager.Play(menuSound,true);
 			

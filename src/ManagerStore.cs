@@ -142,17 +142,15 @@ public class ManagerStore : MonoBehaviour
 
     void SetView(GameObject storeObject)
     {
-        GameObject newObject = storeObject;
-
         // Setting the same view again does nothing; only the old view is hidden before the new one
         // is shown.
-        if (currentView != newObject)
+        if (currentView != storeObject)
         {
             if (currentView)
             {
                 currentView.SetActive(false);
             }
-            currentView = newObject;
+            currentView = storeObject;
             currentView.SetActive(true);
         }
     }

@@ -16,9 +16,7 @@ public class SetupTk2dTextMesh : MonoBehaviour
 		{
 			textMesh.font = fontData;
 
-			string text = GameTextsManager.instance.GetText(alias, groupName, true);
-
-			textMesh.text = text;
+			textMesh.text = GameTextsManager.instance.GetText(alias, groupName, true);
 			GameTextsManager.instance.FixArabicMultiline(textMesh);
 
 			textMesh.Commit();
@@ -43,8 +41,7 @@ public class SetupTk2dTextMesh : MonoBehaviour
 		textMesh = GetComponent<tk2dTextMesh>();
 		textMesh.font = GameTextsManager.instance.GetFont();
 		
-		string text = GameTextsManager.instance.GetText(alias, groupName, true);
-		textMesh.text = text;
+		textMesh.text = GameTextsManager.instance.GetText(alias, groupName, true);
 		
 		// Flips lines after the text is set, because flipping reads the mesh's current text.
 		GameTextsManager.instance.FixArabicMultiline(textMesh);
