@@ -114,9 +114,9 @@ public class CoinStoreItem : MonoBehaviour, IStoreItem
 	void FlipItems()
 	{
 			// position buyButton
-			Vector3 tempPost2 = buyButton.transform.position;
+			Vector3 buttonPosition = buyButton.transform.position;
 			buyButton.transform.position = itemIcon.transform.position;
-			itemIcon.transform.position = tempPost2;
+			itemIcon.transform.position = buttonPosition;
 		
 	}
 	

@@ -17,7 +17,7 @@ public class EnemyWalkingController : RaycastCharacterController
 								base.Awake();
 								me = GetComponent<Enemy>();
 
-								// no crouch, no wall job
+								// no crouch, no wall jump or slide
 								crouch.canCrouch = false;
 								wall.canWallJump = false;
 								wall.canWallSlide = false;

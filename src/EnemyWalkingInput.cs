@@ -31,7 +31,7 @@ public class EnemyWalkingInput : RaycastCharacterInput
 				void Update ()
 				{
 								//-----------------------------------
-								//			Hozirontal movement
+								//			Horizontal movement
 								//-----------------------------------
 								
 								if(!enemy.IsDead)

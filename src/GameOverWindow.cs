@@ -148,9 +148,9 @@ public class GameOverWindow : Window
 
     void CheckAvailableUpgrades()
     {
-        foreach (var powerUpdata in powerUpDataList.powerUps)
+        foreach (var powerUpData in powerUpDataList.powerUps)
         {
-           if( DataCenter.instance.Coins >= powerUpdata.nextLevelData.price) 
+           if( DataCenter.instance.Coins >= powerUpData.nextLevelData.price) 
            {
                 break;
            }

@@ -107,9 +107,9 @@ public class GameTextsManager : MonoBehaviour
 			FBSettings.Instance.SetAppIndex(1);
 
 		// Facebook init runs after the app index is set, so it picks up the matching app.
-		FacebookLocalize [] ar = Resources.FindObjectsOfTypeAll<FacebookLocalize>();
+		FacebookLocalize [] facebookLocalizers = Resources.FindObjectsOfTypeAll<FacebookLocalize>();
 
-		foreach (FacebookLocalize fbl in ar)
+		foreach (FacebookLocalize fbl in facebookLocalizers)
 		{
 			fbl.Setup();
 		}

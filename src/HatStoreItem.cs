@@ -171,10 +171,10 @@ public class HatStoreItem : MonoBehaviour, IStoreItem
 	void FlipItems()
 	{
 		// position buyButton
-		Vector3 tempPost2 = buyButton.transform.position;
+		Vector3 buttonPosition = buyButton.transform.position;
 		buyButton.transform.position = new Vector3( itemIcon.transform.position.x , buyButton.transform.position.y , itemIcon.transform.position.z  );
 		selectButton.transform.position = new Vector3( itemIcon.transform.position.x , selectButton.transform.position.y , itemIcon.transform.position.z  );
 		selectedButton.transform.position = new Vector3( itemIcon.transform.position.x , selectedButton.transform.position.y , itemIcon.transform.position.z  );
-		itemIcon.transform.position = new Vector3( tempPost2.x , itemIcon.transform.position.y , tempPost2.z  );
+		itemIcon.transform.position = new Vector3( buttonPosition.x , itemIcon.transform.position.y , buttonPosition.z  );
 	}
 }

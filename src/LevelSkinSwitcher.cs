@@ -76,10 +76,10 @@ public class LevelSkinSwitcher : MonoBehaviour {
 	private void ChangeSkin(LevelSkin skin)
     {
        // The old texture is unloaded only after the new one is built in.
-       Texture pastExTexture = backgroundSprite.texture;
+       Texture pastBackgroundTexture = backgroundSprite.texture;
         backgroundSprite.texture = Resources.Load<Texture>("Backgrounds/"+ tk2dSystem.CurrentPlatform +"/" + skin.ToString().ToLower());
        backgroundSprite.ForceBuild();
-        Resources.UnloadAsset(pastExTexture);
+        Resources.UnloadAsset(pastBackgroundTexture);
 
         // Skin values index paralexSets, so the array must follow LevelSkin order. On the first
         // call, currentSkin holds the enum default, so that set is turned off.

@@ -55,12 +55,12 @@ public class Player : RaycastCharacterInput
 		if (playing && !fell && transform.position.y < fallLine)
 		{
 			fell = true;
-			Post(NotificationType.OnPlayerFall);
+			NotificationCenter.Post(NotificationType.OnPlayerFall);
 		}
 		if (playing && health > 0 && transform.position.y < fallLimit)
 		{
 			SetHealth(0);
-			Post(NotificationType.OnPlayerDead);
+			NotificationCenter.Post(NotificationType.OnPlayerDead);
 		}
 	}
 
@@ -70,17 +70,12 @@ public class Player : RaycastCharacterInput
 			return;
 		SetHealth(health - 1);
 		if (health == 0)
-			Post(NotificationType.OnPlayerDead);
+			NotificationCenter.Post(NotificationType.OnPlayerDead);
 	}
 
 	void SetHealth(int value)
 	{
 		health = value;
 		ManagerHUD.instance.UpdateHealth(value);
-	}
-
-	static void Post(NotificationType type)
-	{
-		NotificationCenter.defaultCenter.postNotification(new Notification(type));
 	}
 }
